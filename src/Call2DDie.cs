@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards collisions to the parent's EnemyRocketBehaviour, using the bubble fish particle. The
+/// parent must have that component.
+/// </summary>
+public class Call2DDie : MonoBehaviour {
+	void OnCollisionEnter2D(Collision2D collision)
+	{
+		this.transform.parent.GetComponent<EnemyRocketBehaviour>().CheckCollision(collision, this.transform, "Particles/BubbleFishParticle");
+	}
+}
