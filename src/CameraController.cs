@@ -37,7 +37,9 @@ public class CameraController : MonoBehaviour {
 		}
 
 		if(Input.GetMouseButtonDown(MOUSE_BUTTON_0) || Input.anyKeyDown) {
-			if(!this.first && this.GetComponent<PlayerDie>().GameStarted) {
+			if(this.first) {
+				this.StartGamePlay();
+			} else if(this.GetComponent<PlayerDie>().GameStarted) {
                 // The extra upward boost shrinks as score grows: 15/(score+1). At score 14 it is
                 // exactly 1. From score 15 (0.94) it is dropped to 0, and vertical velocity is no
                 // longer zeroed before the push.

@@ -22,8 +22,8 @@ public class CountCollision : MonoBehaviour {
             // Scores only while the body's x velocity rises, and never in the first stay after a
             // contact since previousXVelocity starts at -1.
             if (previousXVelocity >= 0 && xVelocity > previousXVelocity) {
-                // eulerAngles.z is 0..360, so the check against -30 never holds.
-                if (transform.rotation.eulerAngles.z > minRotationZToClimb) {
+                float rotationZ = Mathf.DeltaAngle(0f, transform.rotation.eulerAngles.z);
+                if (rotationZ > minRotationZToClimb) {
                     if (!achievementUpAndDownCounted) {
                         // Each flag stops repeat unlocks for this component instance only.
                         MMAGPSManager.Instance.UnlocktAchievement("<UP_AND_DOWN_ACHIEVEMENT_ID>",delegate (bool obj) {
@@ -31,7 +31,7 @@ public class CountCollision : MonoBehaviour {
                         });
                     }
                     achievementUpAndDownCounted = true;
-                } else if (transform.rotation.eulerAngles.z < maxRotationZToSlice) {
+                } else if (rotationZ < maxRotationZToSlice) {
                     if (!achievementSlideTobogganCounted) {
                         MMAGPSManager.Instance.UnlocktAchievement("<SLIDE_TOBOGGAN_ACHIEVEMENT_ID>", delegate (bool obj) {
                             Debug.Log("ACHIEVEMENT_SLIDE_TOBOGGAN " + obj);

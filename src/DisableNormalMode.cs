@@ -103,9 +103,8 @@ public class DisableNormalMode : MonoBehaviour {
 
 				if(floor != null) {
 					// Floor tilt divided by 10 scales the push. Example: 30 degrees gives ×3, and
-					// below 10 degrees the multiplier stays 1. eulerAngles runs from 0 to 360, so
-					// a -10 degree tilt reads as 350 and gives ×35.
-					float angle = floor.transform.rotation.eulerAngles.z / 10;
+					// below 10 degrees the multiplier stays 1.
+					float angle = Mathf.DeltaAngle(0f, floor.transform.rotation.eulerAngles.z) / 10;
 
 					if(angle > 1) {
 						anguleMultiplier = angle;

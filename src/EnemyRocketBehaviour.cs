@@ -31,11 +31,10 @@ public class EnemyRocketBehaviour : MonoBehaviour {
     }
 
     public void Update() {
-        float rotation = transform.rotation.eulerAngles.z;
+        float rotation = Mathf.DeltaAngle(0f, transform.rotation.eulerAngles.z);
 
-        // eulerAngles.z lies in 0..360, so only the upper bound is ever passed.
         if (rotation > maxRotationZ || rotation < -maxRotationZ) {
-            transform.rotation.eulerAngles.Set(0, 0, 0);
+            transform.rotation = Quaternion.Euler(0, 0, 0);
             Die();
             ParticlesCoinsManager.Instance.ShowParticleCoin(transform, "Particles/ParticlesCoins");
         } else if (GetComponent<Rigidbody2D>().velocity.x < 0 ) {

@@ -35,7 +35,7 @@ public class GetHourChangeDayAndNight {
 		// Tratamos correcciones finales
 		if (numeroHora < 0) {
 			// CASO fuera del limite por abajo
-			numeroHora = -numeroHora;
+			numeroHora = numeroHora + 24;
 		}
 
 		// Exactly 24 is kept as is, while 25.5 wraps to 1.5.

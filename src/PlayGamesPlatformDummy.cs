@@ -27,8 +27,7 @@ public class PlayGamesPlatformDummy {
     }
 
     public static void ReportScore(long score, string boardKey, Action<bool> delegateMethod) {
-        // This logs the label ReportProgress as well.
-        Debug.Log("<color=#FF00FF>LORLENEXPlayGamesDummy</color> ReportProgress singned " + signned);
+        Debug.Log("<color=#FF00FF>LORLENEXPlayGamesDummy</color> ReportScore singned " + signned);
     }
 
     public static void IncrementAchievement(string key, int valueToAdd, Action<bool> delegateMethod) {

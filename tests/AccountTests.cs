@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+public class AccountTests : SceneTest {
+
+	private static void StartGame() {
+		new GameObject("GameInit").AddComponent<GameInit>();
+		EngineHost.Step();
+	}
+
+	[Fact]
+	public void StartUpActivatesPlayGamesAndSignsInSilentlyWhenSignedBefore() {
+		Social.Active = null;
+		PlayGamesPlatform.DebugLogEnabled = true;
+		PlayerPrefs.SetInt(MMAGPSManager.WAS_SIGNED, 1);
+		StartGame();
+		Assert.Equal(60, Application.targetFrameRate);
+		Assert.Same(Games, Social.Active);
+		Assert.False(PlayGamesPlatform.DebugLogEnabled);
+		Assert.True(MMAGPSManager.Instance.Signed);
+	}
+
+	[Fact]
+	public void StartUpAsksNothingWithoutThePreferenceAndAFailedSignInClearsIt() {
+		string asked = Output(StartGame);
+		Assert.DoesNotContain("sign-in", asked);
+		Assert.False(MMAGPSManager.Instance.Signed);
+
+		PlayerPrefs.SetInt(MMAGPSManager.WAS_SIGNED, 1);
+		User.refuse = true;
+		StartGame();
+		Assert.False(MMAGPSManager.Instance.Signed);
+		Assert.Equal(0, PlayerPrefs.GetInt(MMAGPSManager.WAS_SIGNED, 1));
+	}
+
+	[Fact]
+	public void SignedInAchievementsAndScoresReachPlayGamesAndItsScreensOpen() {
+		MMAGPSManager games = MMAGPSManager.Instance;
+		bool? answer = null;
+		games.SignInIfPreferences(true, delegate (bool signed) { answer = signed; });
+		Assert.True(answer);
+		Assert.Equal(1, PlayerPrefs.GetInt(MMAGPSManager.WAS_SIGNED, 0));
+
+		int steps = Games.steps.GetValueOrDefault("steps");
+		games.UnlocktAchievement("unlocked", delegate (bool ok) { answer = !ok; });
+		Assert.False(answer);
+		games.ReportProgressAchievement("half", 50d, null);
+		games.IncrementAchievement("steps", 3, null);
+		games.PostScore(42, "board", null);
+		Assert.Equal(100d, Games.progress["unlocked"]);
+		Assert.Equal(50d, Games.progress["half"]);
+		Assert.Equal(steps + 3, Games.steps["steps"]);
+		Assert.Equal(42, Games.scores["board"]);
+
+		string screens = Output(delegate {
+			games.ShowAchievements();
+			games.ShowLeaderBoards();
+			games.ShowLeaderBoard("board");
+		});
+		Assert.Contains("achievement half 50%", screens);
+		Assert.Equal(2, screens.Split("leaderboard board best 42").Length - 1);
+
+		games.SignOutPreferences();
+		Assert.False(games.Signed);
+		Assert.Equal(0, PlayerPrefs.GetInt(MMAGPSManager.WAS_SIGNED, 1));
+	}
+
+	[Fact]
+	public void SignedOutNothingIsPostedOrShownAndNoCallbackRuns() {
+		MMAGPSManager games = MMAGPSManager.Instance;
+		bool called = false;
+		Action<bool> callback = delegate { called = true; };
+		string output = Output(delegate {
+			games.UnlocktAchievement("signed out", callback);
+			games.ReportProgressAchievement("signed out", 10d, callback);
+			games.IncrementAchievement("signed out", 1, callback);
+			games.PostScore(1, "signed out", callback);
+			games.ShowAchievements();
+			games.ShowLeaderBoards();
+			games.ShowLeaderBoard("signed out");
+		});
+		Assert.False(called);
+		Assert.Equal("", output);
+		Assert.False(Games.progress.ContainsKey("signed out") || Games.steps.ContainsKey("signed out") || Games.scores.ContainsKey("signed out"));
+	}
+
+	[Fact]
+	public void SignInBeforeInitializationLogsAnError() {
+		var error = new System.IO.StringWriter();
+		var console = Console.Error;
+		Console.SetError(error);
+		bool called = false;
+		new MMAGPSManager().SignIn(delegate { called = true; });
+		Console.SetError(console);
+		Assert.Contains("SignIn without Initialization", error.ToString());
+		Assert.False(called);
+	}
+
+	[Fact]
+	public void TheOfflineDummySignsInAndLogsEachCallWithItsOwnLabel() {
+		bool? answer = null;
+		string log = Output(delegate {
+			PlayGamesPlatformDummy.Authenticate(delegate (bool ok) { answer = ok; });
+			PlayGamesPlatformDummy.ReportScore(1, "board", null);
+			PlayGamesPlatformDummy.IncrementAchievement("id", 1, null);
+			PlayGamesPlatformDummy.SignOut();
+		});
+		Assert.True(answer);
+		Assert.Contains("Authenticate singned True", log);
+		Assert.Contains("ReportScore singned True", log);
+		Assert.Contains("IncrementAchievement singned True", log);
+		Assert.Contains("SignOut singned False", log);
+	}
+}
