@@ -8,10 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts in a new scene, signed out, with PlayerPrefs of its own; the game's
-/// singletons live on, so tests compare before and after.
-/// </summary>
+// Each test starts signed out in a new scene with PlayerPrefs of its own; singletons live on.
 public abstract class SceneTest {
 	protected readonly string prefs = Path.GetTempFileName();
 
@@ -35,29 +32,24 @@ public abstract class SceneTest {
 		get { return ScoreManager.Instance.Score; }
 	}
 
-	protected static void SignIn() {
-		MMAGPSManager.Instance.SignIn(null);
-	}
-
 	// Signed in, with no record yet of these achievements.
 	protected static void SignInWithout(params string[] achievements) {
-		SignIn();
+		MMAGPSManager.Instance.SignIn(null);
 		foreach (string id in achievements) {
 			Games.progress.Remove(id);
 		}
 	}
 
-	protected static GameObject Camera(float x = 0f, float y = 0f) {
+	protected static GameObject Camera() {
 		GameObject camera = new GameObject(Constants.MAIN_CAMERA_NAME);
-		camera.transform.position = new Vector3(x, y, 0f);
 		camera.AddComponent<Camera>();
 		return camera;
 	}
 
-	protected static GameObject Body(string name, Vector2 position, float gravityScale = 0f) {
+	protected static GameObject Body(string name, Vector2 position) {
 		GameObject body = new GameObject(name);
 		body.transform.position = position;
-		body.AddComponent<Rigidbody2D>().gravityScale = gravityScale;
+		body.AddComponent<Rigidbody2D>().gravityScale = 0f;
 		body.AddComponent<BoxCollider2D>();
 		return body;
 	}
@@ -95,14 +87,18 @@ public abstract class SceneTest {
 		EngineHost.Run(70);
 	}
 
+	// What the action logs, errors too.
 	protected static string Output(Action action) {
 		TextWriter console = Console.Out;
+		TextWriter errors = Console.Error;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
+		Console.SetError(output);
 		try {
 			action();
 		} finally {
 			Console.SetOut(console);
+			Console.SetError(errors);
 		}
 		return output.ToString();
 	}

@@ -66,6 +66,12 @@ namespace UnityEngine {
 		/// OnEnable or OnDisable for an object that was switched, and its active children.
 		/// </summary>
 		internal static void Switch(GameObject target, bool on) {
+			if (!on) {
+				// Switched off, its colliders leave their contacts, so that a new touch enters again.
+				foreach (var pair in contacts.Keys.Where(p => p.Item1.gameObject == target || p.Item2.gameObject == target).ToList()) {
+					contacts.Remove(pair);
+				}
+			}
 			foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>()) {
 				if (behaviour.enabled && target.activeInHierarchy == on) {
 					Send(behaviour, on ? "OnEnable" : "OnDisable");
@@ -145,19 +151,23 @@ namespace UnityEngine {
 					}
 				}
 			}
-			foreach (var pair in touching) {
+			var previous = contacts;
+			contacts = touching;
+			foreach (var pair in touching.ToList()) {
+				if (!contacts.ContainsKey(pair.Key)) {
+					continue;
+				}
 				if (!pair.Value) {
-					Touch(pair.Key, contacts.ContainsKey(pair.Key) ? "OnCollisionStay2D" : "OnCollisionEnter2D");
-				} else if (!contacts.ContainsKey(pair.Key)) {
+					Touch(pair.Key, previous.ContainsKey(pair.Key) ? "OnCollisionStay2D" : "OnCollisionEnter2D");
+				} else if (!previous.ContainsKey(pair.Key)) {
 					Touch(pair.Key, "OnTriggerEnter2D");
 				}
 			}
-			foreach (var pair in contacts) {
+			foreach (var pair in previous) {
 				if (!pair.Value && !touching.ContainsKey(pair.Key)) {
 					Touch(pair.Key, "OnCollisionExit2D");
 				}
 			}
-			contacts = touching;
 		}
 
 		private static void Touch(Tuple<Collider2D, Collider2D> pair, string message) {
