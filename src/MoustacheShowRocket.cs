@@ -15,5 +15,6 @@ public class MoustacheShowRocket : MonoBehaviour {
     public void ThrowRocket() {
         Karma karma = GameObjectGeneratorManager.Instance.InstantiateGameObject("EnemyRocket", transform, new Vector3(0, 0, 0));
         karma.ItsInUse = true;
+        karma.gameObject.SetActive(true);
     }
 }

@@ -100,8 +100,10 @@ public class EnemyTests : SceneTest {
 		float time = coin.GetComponent<MoustacheShowRocket>().time;
 		EngineHost.Run((int)(time * 60) + 1);
 		Assert.Single(Active("EnemyRocket"));
+		// A rocket that died is thrown again and shows.
+		Active("EnemyRocket")[0].GetComponent<EnemyRocketBehaviour>().Die();
 		EngineHost.Run((int)(time * 60));
-		Assert.Equal(2, Active("EnemyRocket").Length);
+		Assert.Single(Active("EnemyRocket"));
 
 		coin.transform.position = new Vector3(2f, -21f, 0f);
 		EngineHost.Step();
