@@ -61,8 +61,8 @@ public static class GameScene {
 		coin.AddComponent<Coin>().body = coin;
 		coin.AddComponent<DeleteIfOutside>();
 
-		Rocket(GameObjectGeneratorManager.PATH_KARMA_ROCKET, true);
-		Rocket(GameObjectGeneratorManager.PATH_FRIEND_ROCKET, false);
+		Rocket(GameObjectGeneratorManager.PATH_KARMA_ROCKET, true, -4f);
+		Rocket(GameObjectGeneratorManager.PATH_FRIEND_ROCKET, false, 8f);
 		Enemy(GameObjectGeneratorManager.PATH_BIRD);
 		Enemy(GameObjectGeneratorManager.PATH_OWL);
 		Enemy(GameObjectGeneratorManager.PATH_DRACO);
@@ -74,7 +74,9 @@ public static class GameScene {
 		fishBody.AddComponent<Call2DDie>();
 
 		GameObject moustache = Pooled(GameObjectGeneratorManager.PATH_MOUSTACHE);
-		moustache.AddComponent<Rigidbody2D>();
+		// Floats where it spawns.
+		moustache.AddComponent<Rigidbody2D>().gravityScale = 0f;
+		moustache.AddComponent<Hover>();
 		moustache.AddComponent<BoxCollider2D>();
 		moustache.AddComponent<SpriteRenderer>();
 		MoustacheCoinMovement movement = moustache.AddComponent<MoustacheCoinMovement>();
@@ -102,10 +104,11 @@ public static class GameScene {
 		return prefab;
 	}
 
-	private static void Rocket(string path, bool isEnemy) {
+	private static void Rocket(string path, bool isEnemy, float speed) {
 		GameObject rocket = Mover(path);
 		rocket.AddComponent<BoxCollider2D>();
 		rocket.AddComponent<EnemyRocketBehaviour>().isEnemy = isEnemy;
+		rocket.AddComponent<Flight>().speed = speed;
 	}
 
 	// A container whose child is tapped to kill it; birds and owls wait on the ground before the run.
@@ -143,6 +146,29 @@ public static class GameScene {
 	}
 }
 
+/// <summary>
+/// The flight that the engine's rocket prefabs give: the body flies at speed along x each time it
+/// is shown.
+/// </summary>
+public class Flight : MonoBehaviour {
+	public float speed;
+
+	void OnEnable() {
+		GetComponent<Rigidbody2D>().velocity = new Vector2(speed, 0f);
+	}
+}
+
+/// <summary>
+/// Keeps a pushed body where it floats, as the engine's collision response would: the stand-in's
+/// contacts last, and the pushes that they give would carry it away. A push moves it by one step.
+/// </summary>
+public class Hover : MonoBehaviour {
+
+	void FixedUpdate() {
+		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+	}
+}
+
 public static class Program {
 	private const string USAGE = "input: tap | hold X Y N | wait N | key NAME | signin | signout | achievements | leaderboards | look";
 
@@ -174,8 +200,10 @@ public static class Program {
 			break;
 		case "hold":
 			Vector2 point = new Vector2(Number(words[1]), Number(words[2]));
+			Rigidbody2D body = Camera.main.GetComponent<Rigidbody2D>();
 			for (int i = int.Parse(words[3]); i > 0 && !EngineHost.QuitRequested; i--) {
-				EngineHost.Press(EngineHost.ScreenPoint(point));
+				// The game reads the touch after the physics step has moved the camera body.
+				EngineHost.Press(EngineHost.ScreenPoint(point + body.velocity * -EngineHost.step));
 				EngineHost.Step();
 			}
 			EngineHost.Release();
