@@ -70,7 +70,6 @@ public class EnemyTests : SceneTest {
 		GameScene.RegisterPrefabs();
 		Camera();
 		Karma coin = Take(GameObjectGeneratorManager.PATH_MOUSTACHE, 2f, 0f);
-		coin.GetComponent<Rigidbody2D>().gravityScale = 0f;
 		MoustacheCoinMovement movement = coin.GetComponent<MoustacheCoinMovement>();
 		movement.colorVelocity = 10f;
 		WaitForComboEnd();
@@ -91,7 +90,6 @@ public class EnemyTests : SceneTest {
 		Camera();
 		Karma coin = Take(GameObjectGeneratorManager.PATH_MOUSTACHE, 2f, 0f);
 		Rigidbody2D body = coin.GetComponent<Rigidbody2D>();
-		body.gravityScale = 0f;
 		new GameObject("Ground").AddComponent<BoxCollider2D>().offset = new Vector2(2f, 0f);
 		EngineHost.Run(3);
 		MoustacheCoinMovement movement = coin.GetComponent<MoustacheCoinMovement>();
