@@ -39,8 +39,11 @@ public class DamageLowerVelocityEffect : MonoBehaviour {
 
 			this.incrementingDamageEffect = true;
 			
-			// Runs every 0.1 seconds until StopEffect cancels all invokes on this component.
-			InvokeRepeating("ApplayingEffect", 0.1f, 0.1f);
+			// Runs every 0.1 seconds until StopEffect cancels all invokes on this component; a
+			// call while it runs keeps the one already repeating.
+			if(!IsInvoking("ApplayingEffect")) {
+				InvokeRepeating("ApplayingEffect", 0.1f, 0.1f);
+			}
 		}
 	}
 

@@ -33,8 +33,10 @@ public class FasterEffect : MonoBehaviour {
             }
             motionBlur.enabled = true;
             incrementingDamageEffect = true;
-            // Every call adds another repeating invoke; all run until StopEffect cancels them.
-            InvokeRepeating("ApplayingEffect", 0.1f, 0.1f);
+            // One repeating invoke runs until StopEffect cancels it; a later call keeps it.
+            if (!IsInvoking("ApplayingEffect")) {
+                InvokeRepeating("ApplayingEffect", 0.1f, 0.1f);
+            }
         }
     }
 

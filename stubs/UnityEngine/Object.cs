@@ -257,6 +257,10 @@ namespace UnityEngine {
 			Scene.Schedule(this, methodName, time, repeatRate);
 		}
 
+		public bool IsInvoking(string methodName) {
+			return Scene.Scheduled(this, methodName);
+		}
+
 		public void CancelInvoke() {
 			Scene.Cancel(this);
 		}

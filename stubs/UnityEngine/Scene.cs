@@ -88,6 +88,10 @@ namespace UnityEngine {
 			invocations.Add(new Invocation { target = target, method = method, time = Time.time + delay, rate = rate });
 		}
 
+		internal static bool Scheduled(MonoBehaviour target, string method) {
+			return invocations.Exists(i => i.target == target && i.method == method);
+		}
+
 		internal static void Cancel(MonoBehaviour target) {
 			invocations.RemoveAll(i => i.target == target);
 		}
