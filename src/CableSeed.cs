@@ -116,9 +116,9 @@ public class CableSeed : MonoBehaviour {
                 // One probability roll decides the whole group. When it passes, 'iteration'
                 // rockets spawn, each offset 5 to 10 ahead and within ±2 vertically.
                 for (int i = iteration; i > 0; i--) {
-                    Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("EnemyRocket", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
-                    condorContainer.ItsInUse = true;
-                    condorContainer.gameObject.SetActive(true);
+                    Karma rocket = GameObjectGeneratorManager.Instance.InstantiateGameObject("EnemyRocket", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                    rocket.ItsInUse = true;
+                    rocket.gameObject.SetActive(true);
                 }
 			}
 		}
@@ -140,9 +140,9 @@ public class CableSeed : MonoBehaviour {
 		// Fish only appear for seeds below y = -10.
 		if(transform.position.y < MAX_Y_TO_SHOW_FISH && this.MustShow(curve, actualScore)) {
             for (int i = iteration; i > 0; i--) {
-                Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("FishContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
-                condorContainer.ItsInUse = true;
-                condorContainer.gameObject.SetActive(true);
+                Karma fish = GameObjectGeneratorManager.Instance.InstantiateGameObject("FishContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                fish.ItsInUse = true;
+                fish.gameObject.SetActive(true);
             }
 		}
 	}
@@ -152,9 +152,9 @@ public class CableSeed : MonoBehaviour {
     /// </summary>
     public void ShowMoustacheCoin(AnimationCurve curve, int actualScore, int iteration) {
         if (this.MustShow(curve, actualScore)) {
-            Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("MoustacheCoinEnemyContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(4f, 10f), 0));
-            condorContainer.ItsInUse = true;
-            condorContainer.gameObject.SetActive(true);
+            Karma moustacheCoin = GameObjectGeneratorManager.Instance.InstantiateGameObject("MoustacheCoinEnemyContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(4f, 10f), 0));
+            moustacheCoin.ItsInUse = true;
+            moustacheCoin.gameObject.SetActive(true);
         }
     }
 
@@ -163,18 +163,18 @@ public class CableSeed : MonoBehaviour {
     /// </summary>
     public void ShowDraco(AnimationCurve curve, int actualScore, int iteration) {
         if (this.MustShow(curve, actualScore)) {
-            Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("DragonContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 5f), UnityEngine.Random.Range(1f, 6f), 0));
-            condorContainer.ItsInUse = true;
-            condorContainer.gameObject.SetActive(true);
+            Karma dragon = GameObjectGeneratorManager.Instance.InstantiateGameObject("DragonContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 5f), UnityEngine.Random.Range(1f, 6f), 0));
+            dragon.ItsInUse = true;
+            dragon.gameObject.SetActive(true);
         }
     }
 
 	public void InitEnemyBird(AnimationCurve curve, int actualScore, int iteration) {
 		if(this.MustShow(curve, actualScore)) {
             for (int i = iteration; i > 0; i--) {
-                Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("BirdContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
-                condorContainer.ItsInUse = true;
-                condorContainer.gameObject.SetActive(true);
+                Karma bird = GameObjectGeneratorManager.Instance.InstantiateGameObject("BirdContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                bird.ItsInUse = true;
+                bird.gameObject.SetActive(true);
             }
 		}
 	}
@@ -182,9 +182,9 @@ public class CableSeed : MonoBehaviour {
 	public void InitEnemyOwl(AnimationCurve curve, int actualScore, int iteration) {
 		if(this.MustShow(curve, actualScore)) {
 			for(int i = iteration; i > 0; i--) {
-				Karma condorContainer = GameObjectGeneratorManager.Instance.InstantiateGameObject("OwlContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
-                condorContainer.ItsInUse = true;
-                condorContainer.gameObject.SetActive(true);
+				Karma owl = GameObjectGeneratorManager.Instance.InstantiateGameObject("OwlContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                owl.ItsInUse = true;
+                owl.gameObject.SetActive(true);
 			}
 		}
 	}

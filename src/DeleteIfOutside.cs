@@ -7,11 +7,11 @@ public class DeleteIfOutside : MonoBehaviour {
 
 	private void FixedUpdate () {
 		// orthographicSize × aspect is half the view width.
-		float cameraRightSide = Camera.main.orthographicSize * Camera.main.aspect;
-		float cameraLeftSide = Camera.main.transform.position.x - cameraRightSide;
+		float halfViewWidth = Camera.main.orthographicSize * Camera.main.aspect;
+		float cameraLeftSide = Camera.main.transform.position.x - halfViewWidth;
 		
 		// Se saiu pela esquerda
-		if (this.transform.position.x < cameraLeftSide - cameraRightSide) {
+		if (this.transform.position.x < cameraLeftSide - halfViewWidth) {
 			this.Remove();
 		}else if(this.transform.position.y < Constants.MIN_Y) {
 			this.Remove();

@@ -39,20 +39,20 @@ public class EnemyRocketBehaviour : MonoBehaviour {
             ParticlesCoinsManager.Instance.ShowParticleCoin(transform, "Particles/ParticlesCoins");
         } else if (GetComponent<Rigidbody2D>().velocity.x < 0 ) {
             // Half the view width; with size 5 and aspect 1.6 it is 8.
-            float colliderToCameraPontY = Camera.main.orthographicSize * Camera.main.aspect;
-            float colliderInit = Camera.main.transform.position.x - colliderToCameraPontY;
+            float halfViewWidth = Camera.main.orthographicSize * Camera.main.aspect;
+            float cameraLeftSide = Camera.main.transform.position.x - halfViewWidth;
 
             // Dies a full extra view width past the left edge, 16 units behind camera x in that
             // example.
-            if (transform.position.x < colliderInit - colliderToCameraPontY) {
+            if (transform.position.x < cameraLeftSide - halfViewWidth) {
                 Die();
             }
 
         } else if(GetComponent<Rigidbody2D>().velocity.x > 0 ) {
-            float colliderToCameraPoint = Camera.main.orthographicSize * Camera.main.aspect;
+            float halfViewWidth = Camera.main.orthographicSize * Camera.main.aspect;
 
-            float colliderInit = Camera.main.transform.position.x + colliderToCameraPoint;
-            if (transform.position.x > colliderInit + colliderToCameraPoint) {
+            float cameraRightSide = Camera.main.transform.position.x + halfViewWidth;
+            if (transform.position.x > cameraRightSide + halfViewWidth) {
                 Die();
             }
         }

@@ -26,10 +26,10 @@ public class KillEnemy : MonoBehaviour {
         if ((colliderMine != null &&  colliderMine == Physics2D.OverlapPoint(cursorPosition))) {
             objectToKill.SetActive(false);
 
-            Karma carma = objectToKill.GetComponent<Karma>();
+            Karma karma = objectToKill.GetComponent<Karma>();
             // Particles, score and the later release only run when objectToKill has a Karma.
-            if (carma != null) {
-                carma.ItsInUse = false;
+            if (karma != null) {
+                karma.ItsInUse = false;
 
                 particles = GameObjectGeneratorManager.Instance.InstantiateGameObject("Particles/" + pathParticles, transform, Vector3.zero);
                 if (particles.GetComponent<ParticleSystem>() != null) {
@@ -48,9 +48,9 @@ public class KillEnemy : MonoBehaviour {
     public void ParticlesOff() {
         if (particles != null) {
 
-            Karma carma = particles.GetComponent<Karma>();
-            if (carma != null) {
-                carma.ItsInUse = false;
+            Karma karma = particles.GetComponent<Karma>();
+            if (karma != null) {
+                karma.ItsInUse = false;
             }
         }
     }

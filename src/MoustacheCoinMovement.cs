@@ -77,9 +77,9 @@ public class MoustacheCoinMovement : MonoBehaviour {
     public void ParticlesOff() {
         if (particles != null) {
 
-            Karma carma = particles.GetComponent<Karma>();
-            if (carma != null) {
-                carma.ItsInUse = false;
+            Karma karma = particles.GetComponent<Karma>();
+            if (karma != null) {
+                karma.ItsInUse = false;
             }
         }
     }
