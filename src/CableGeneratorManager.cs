@@ -60,7 +60,7 @@ public class CableGeneratorManager {
 			deg = -deg;
 		}
 
-		return (float)deg;
+		return deg;
 	}
 
 	public Karma FindKarmaCableFromCache(){

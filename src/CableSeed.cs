@@ -95,9 +95,7 @@ public class CableSeed : MonoBehaviour {
 
 		float random = UnityEngine.Random.Range(0f, 1f);
 
-		bool mustShow = percentageToShow > random;
-
-		return mustShow;
+		return percentageToShow > random;
 	}
 
 	public void ShowCoin(AnimationCurve curve, int actualScore, int iteration) {

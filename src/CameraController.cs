@@ -94,9 +94,7 @@ public class CameraController : MonoBehaviour {
 	public void StartGamePlay () {
 		this.GetComponent<Rigidbody2D> ().gravityScale = gravityScale;
 		
-		float fakeForceY = force.y;
-		
-		this.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (force.x, fakeForceY));
+		this.GetComponent<Rigidbody2D> ().AddForce (force);
 		
 		this.force = new Vector2 (0f, force.y);
 		

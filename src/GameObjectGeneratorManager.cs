@@ -42,7 +42,7 @@ public class GameObjectGeneratorManager{
 	public Karma InstantiateGameObject(string path, Transform cableSeed, Vector3 offSet){
 		Karma resultObject = FindKarmaFromCache (path);
 		if (resultObject == null) {
-			resultObject = (GameObject.Instantiate(GetKarmaPrefab(path)) as Karma);
+			resultObject = GameObject.Instantiate(GetKarmaPrefab(path));
 
 			List<Karma> list=null;
 			if (karmaMap.ContainsKey (path)) {
