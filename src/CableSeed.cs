@@ -51,7 +51,7 @@ public class CableSeed : MonoBehaviour {
                     // The post is created once and reused on later passes. It is only repositioned
                     // and shown when the y range and scale checks pass.
                     if(karmaPoste == null) {
-        				karmaPoste = GameObjectGeneratorManager.Instance.InstantiateGameObject("ElectricityPost", this.transform, Vector3.zero);
+        				karmaPoste = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_POSTE, this.transform, Vector3.zero);
         				karmaPoste.ItsInUse = true;
                     }
 
@@ -114,7 +114,7 @@ public class CableSeed : MonoBehaviour {
                 // One probability roll decides the whole group. When it passes, 'iteration'
                 // rockets spawn, each offset 5 to 10 ahead and within ±2 vertically.
                 for (int i = iteration; i > 0; i--) {
-                    Karma rocket = GameObjectGeneratorManager.Instance.InstantiateGameObject("EnemyRocket", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                    Karma rocket = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_KARMA_ROCKET, this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
                     rocket.ItsInUse = true;
                     rocket.gameObject.SetActive(true);
                 }
@@ -127,7 +127,7 @@ public class CableSeed : MonoBehaviour {
 		if(this.MustShow(curve, actualScore)) {
 			for(int i = iteration; i > 0; i--) {
 				// Spawned without a parent or offset, unlike the other groups.
-				Karma rocket = GameObjectGeneratorManager.Instance.InstantiateGameObject("FriendRocket");
+				Karma rocket = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_FRIEND_ROCKET);
                 rocket.ItsInUse = true;
                 rocket.gameObject.SetActive(true);
 			}
@@ -138,7 +138,7 @@ public class CableSeed : MonoBehaviour {
 		// Fish only appear for seeds below y = -10.
 		if(transform.position.y < MAX_Y_TO_SHOW_FISH && this.MustShow(curve, actualScore)) {
             for (int i = iteration; i > 0; i--) {
-                Karma fish = GameObjectGeneratorManager.Instance.InstantiateGameObject("FishContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                Karma fish = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_FISH, this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
                 fish.ItsInUse = true;
                 fish.gameObject.SetActive(true);
             }
@@ -150,7 +150,7 @@ public class CableSeed : MonoBehaviour {
     /// </summary>
     public void ShowMoustacheCoin(AnimationCurve curve, int actualScore, int iteration) {
         if (this.MustShow(curve, actualScore)) {
-            Karma moustacheCoin = GameObjectGeneratorManager.Instance.InstantiateGameObject("MoustacheCoinEnemyContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(4f, 10f), 0));
+            Karma moustacheCoin = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_MOUSTACHE, this.transform, new Vector3(UnityEngine.Random.Range(1f, 2f), UnityEngine.Random.Range(4f, 10f), 0));
             moustacheCoin.ItsInUse = true;
             moustacheCoin.gameObject.SetActive(true);
         }
@@ -161,7 +161,7 @@ public class CableSeed : MonoBehaviour {
     /// </summary>
     public void ShowDraco(AnimationCurve curve, int actualScore, int iteration) {
         if (this.MustShow(curve, actualScore)) {
-            Karma dragon = GameObjectGeneratorManager.Instance.InstantiateGameObject("DragonContainer", this.transform, new Vector3(UnityEngine.Random.Range(1f, 5f), UnityEngine.Random.Range(1f, 6f), 0));
+            Karma dragon = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_DRACO, this.transform, new Vector3(UnityEngine.Random.Range(1f, 5f), UnityEngine.Random.Range(1f, 6f), 0));
             dragon.ItsInUse = true;
             dragon.gameObject.SetActive(true);
         }
@@ -170,7 +170,7 @@ public class CableSeed : MonoBehaviour {
 	public void InitEnemyBird(AnimationCurve curve, int actualScore, int iteration) {
 		if(this.MustShow(curve, actualScore)) {
             for (int i = iteration; i > 0; i--) {
-                Karma bird = GameObjectGeneratorManager.Instance.InstantiateGameObject("BirdContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+                Karma bird = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_BIRD, this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
                 bird.ItsInUse = true;
                 bird.gameObject.SetActive(true);
             }
@@ -180,7 +180,7 @@ public class CableSeed : MonoBehaviour {
 	public void InitEnemyOwl(AnimationCurve curve, int actualScore, int iteration) {
 		if(this.MustShow(curve, actualScore)) {
 			for(int i = iteration; i > 0; i--) {
-				Karma owl = GameObjectGeneratorManager.Instance.InstantiateGameObject("OwlContainer", this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
+				Karma owl = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_OWL, this.transform, new Vector3(UnityEngine.Random.Range(5f, 10f), UnityEngine.Random.Range(-2f, 2f), 0));
                 owl.ItsInUse = true;
                 owl.gameObject.SetActive(true);
 			}

@@ -7,6 +7,6 @@ using UnityEngine;
 public class Call2DDie : MonoBehaviour {
 	void OnCollisionEnter2D(Collision2D collision)
 	{
-		this.transform.parent.GetComponent<EnemyRocketBehaviour>().CheckCollision(collision, this.transform, "Particles/BubbleFishParticle");
+		this.transform.parent.GetComponent<EnemyRocketBehaviour>().CheckCollision(collision, this.transform, ParticlesCoinsManager.PARTICLE_BUBBLE_FISH);
 	}
 }

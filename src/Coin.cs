@@ -48,7 +48,7 @@ public class Coin : MonoBehaviour {
     public void Collected() {
         this.state = STATE_DIE;
 
-        ParticlesCoinsManager.Instance.ShowParticleCoin(this.body.transform, "Particles/ParticlesCoins");
+        ParticlesCoinsManager.Instance.ShowParticleCoin(this.body.transform, ParticlesCoinsManager.PARTICLE_COIN_PATH);
 
         // Disabling here runs OnDisable, which releases the Karma before score is added. The
         // rigidbody velocity is still readable afterwards.

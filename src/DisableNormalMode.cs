@@ -68,7 +68,7 @@ public class DisableNormalMode : MonoBehaviour {
 			Application.Quit();
 		}
 		
-		if(Input.GetMouseButtonDown(0) || Input.anyKeyDown) {
+		if(Input.GetMouseButtonDown(CameraController.MOUSE_BUTTON_0) || Input.anyKeyDown) {
 			this.GetComponent<Rigidbody2D>().AddForce(new Vector2(forceX, 0));
 		}
 	}
@@ -87,7 +87,7 @@ public class DisableNormalMode : MonoBehaviour {
 		// lastFrameAction ensures the jump and push run at most once per frame, even with several
 		// contacts.
 		if (this.lastFrameAction != actualFrame) {
-			if (Input.GetMouseButtonDown (0) || Input.anyKeyDown) {
+			if (Input.GetMouseButtonDown (CameraController.MOUSE_BUTTON_0) || Input.anyKeyDown) {
 				lastFrameAction = actualFrame;
 
 				Debug.Log ("Disable Normal Mode");

@@ -36,7 +36,7 @@ public class EnemyRocketBehaviour : MonoBehaviour {
         if (rotation > maxRotationZ || rotation < -maxRotationZ) {
             transform.rotation = Quaternion.Euler(0, 0, 0);
             Die();
-            ParticlesCoinsManager.Instance.ShowParticleCoin(transform, "Particles/ParticlesCoins");
+            ParticlesCoinsManager.Instance.ShowParticleCoin(transform, ParticlesCoinsManager.PARTICLE_COIN_PATH);
         } else if (GetComponent<Rigidbody2D>().velocity.x < 0 ) {
             // Half the view width; with size 5 and aspect 1.6 it is 8.
             float halfViewWidth = Camera.main.orthographicSize * Camera.main.aspect;
@@ -59,13 +59,13 @@ public class EnemyRocketBehaviour : MonoBehaviour {
     }
 
     void OnCollisionEnter2D(Collision2D collision) {
-        CheckCollision(collision, transform, "Particles/ParticlesCoins");
+        CheckCollision(collision, transform, ParticlesCoinsManager.PARTICLE_COIN_PATH);
     }
     /// <summary>
     /// The transform parameter hides the component's own transform field.
     /// </summary>
     public void CheckCollision(Collision2D collision, Transform transform, string pathParticle) {
-        if (collision.gameObject.name.Equals("Main Camera")) {
+        if (collision.gameObject.name.Equals(Constants.MAIN_CAMERA_NAME)) {
             Die();
             ParticlesCoinsManager.Instance.ShowParticleCoin(transform, pathParticle);
         }

@@ -13,7 +13,7 @@ public class GameInit : MonoBehaviour {
     public void SignedIn(bool success) {
         if (!success) {
             // A failed silent sign-in clears the saved preference.
-            PlayerPrefs.SetInt("wasSigned", 0);
+            PlayerPrefs.SetInt(MMAGPSManager.WAS_SIGNED, 0);
         }
     }
 }

@@ -30,7 +30,7 @@ public class JumpEnemy : MonoBehaviour {
             if (pathParticles != null) {
                 // A particle object is made once and then reused for later taps.
                 if (particles == null) {
-                    particles = GameObjectGeneratorManager.Instance.InstantiateGameObject("Particles/" + pathParticles, transform, new Vector3(0, particleOffset, 0));
+                    particles = GameObjectGeneratorManager.Instance.InstantiateGameObject(ParticlesCoinsManager.PARTICLE_PATH + pathParticles, transform, new Vector3(0, particleOffset, 0));
                 }
                 if (particles.GetComponent<ParticleSystem>() != null) {
                     particles.transform.position = transform.position + new Vector3(0, particleOffset, 0);

@@ -31,7 +31,7 @@ public class KillEnemy : MonoBehaviour {
             if (karma != null) {
                 karma.ItsInUse = false;
 
-                particles = GameObjectGeneratorManager.Instance.InstantiateGameObject("Particles/" + pathParticles, transform, Vector3.zero);
+                particles = GameObjectGeneratorManager.Instance.InstantiateGameObject(ParticlesCoinsManager.PARTICLE_PATH + pathParticles, transform, Vector3.zero);
                 if (particles.GetComponent<ParticleSystem>() != null) {
                     particles.GetComponent<ParticleSystem>().Play();
                 }

@@ -35,7 +35,7 @@ public class MoustacheCoinMovement : MonoBehaviour {
 
     public void Update() {
         // Coins that fall below y -20 go back to the pool without scoring.
-        if (transform.position.y < -20f) {
+        if (transform.position.y < Constants.MIN_Y) {
             gameObject.SetActive(false);
             GetComponent<Karma>().ItsInUse = false;
             return;
@@ -48,7 +48,7 @@ public class MoustacheCoinMovement : MonoBehaviour {
         if ((colliderMine != null && colliderMine == Physics2D.OverlapPoint(cursorPosition) && Died())) {
           gameObject.SetActive(false);
           GetComponent<Karma>().ItsInUse = false;
-          particles = GameObjectGeneratorManager.Instance.InstantiateGameObject("Particles/" + pathParticles, transform, Vector3.zero);
+          particles = GameObjectGeneratorManager.Instance.InstantiateGameObject(ParticlesCoinsManager.PARTICLE_PATH + pathParticles, transform, Vector3.zero);
           if (particles.GetComponent<ParticleSystem>() != null) {
               particles.GetComponent<ParticleSystem>().Play();
           }

@@ -13,7 +13,7 @@ public class MoustacheShowRocket : MonoBehaviour {
     }
 
     public void ThrowRocket() {
-        Karma karma = GameObjectGeneratorManager.Instance.InstantiateGameObject("EnemyRocket", transform, new Vector3(0, 0, 0));
+        Karma karma = GameObjectGeneratorManager.Instance.InstantiateGameObject(GameObjectGeneratorManager.PATH_KARMA_ROCKET, transform, new Vector3(0, 0, 0));
         karma.ItsInUse = true;
         karma.gameObject.SetActive(true);
     }
